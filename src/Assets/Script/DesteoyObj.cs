@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DesteoyObj : MonoBehaviour
+{
+    public void DestroyObjeckt()
+    {
+        Destroy(gameObject);
+    }
+}
