@@ -8,7 +8,7 @@ public class SpawnStair : MonoBehaviour
 
     private void Awake()
     {
-        RandomSpawn = Random.Range(0, 9);
+        RandomSpawn = Random.Range(0, 10);
 
         if (RandomSpawn == 0)
         {
