@@ -1,5 +1,4 @@
-// The start: plays Unity's part. It builds each scene as its scene file would, loads scene 0 and
-// runs frames of 0.02 s, one line of standard input a frame (README.md lists the input items).
+// The start: plays Unity's part, building each scene as its scene file would (README.md: the input).
 using System;
 using System.Collections;
 using System.Linq;

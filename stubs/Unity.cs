@@ -1,6 +1,5 @@
-// A stand-in for Unity, not Unity: the members the game's scripts call, with Unity's behaviour as far
-// as they rely on it, and Engine and Input's state for the host in example/. No rendering, physics,
-// sound or editor; objects have no parents.
+// A stand-in for Unity, not Unity: the members the scripts call, and Engine and Input's state for the
+// host in example/. No rendering, physics, sound or editor; objects have no parents.
 using System;
 using System.Collections;
 using System.Collections.Generic;

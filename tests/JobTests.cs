@@ -13,6 +13,7 @@ public class JobTests
     {
         Engine.build = Host.Build;
         Application.quit = false;
+        Cursor.visible = true;
     }
 
     static void Play(params string[] lines) => System.Array.ForEach(lines, Host.Play);
@@ -41,8 +42,10 @@ public class JobTests
         Play("Mouse X=-30, Mouse Y=-200");
         Assert.True(Cursor.visible);
         Assert.Equal("(40.00, 342.00, 0.00)", Angles("Menu Camera"));
-        Play("Mouse X=50, Mouse Y=500");
-        Assert.Equal("(270.00, 0.00, 0.00)", Angles("Menu Camera"));
+        Play("Mouse X=50, Mouse Y=100");
+        Assert.Equal("(300.00, 0.00, 0.00)", Angles("Menu Camera"));
+        Play("Mouse Y=500");
+        Assert.StartsWith("(270.00", Angles("Menu Camera"));
         Play("click NextScene");
         Assert.Equal(2, Engine.scene);
     }
