@@ -13,7 +13,6 @@ public class JobTests
     {
         Engine.build = Host.Build;
         Application.quit = false;
-        Cursor.visible = true;
     }
 
     static void Play(params string[] lines) => System.Array.ForEach(lines, Host.Play);
@@ -25,6 +24,7 @@ public class JobTests
     public void IntroTypesTextThenLoadsMenu()
     {
         Engine.Load(0);
+        Cursor.visible = true;
         var text = Get<TextMeshProUGUI>("Intro");
         var full = Get<TextTyper>("Intro").fullText;
         Play("wait 0.5");
@@ -33,6 +33,7 @@ public class JobTests
         Play("wait 3");
         Assert.Equal(full, text.text);
         Assert.Equal(1, Engine.scene);
+        Assert.True(Cursor.visible);
     }
 
     [Fact]
@@ -40,7 +41,6 @@ public class JobTests
     {
         Engine.Load(1);
         Play("Mouse X=-30, Mouse Y=-200");
-        Assert.True(Cursor.visible);
         Assert.Equal("(40.00, 342.00, 0.00)", Angles("Menu Camera"));
         Play("Mouse X=50, Mouse Y=100");
         Assert.Equal("(300.00, 0.00, 0.00)", Angles("Menu Camera"));
