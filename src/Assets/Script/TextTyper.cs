@@ -20,7 +20,7 @@ public class TextTyper : MonoBehaviour
     {
         textMeshPro.text = ""; // Очищаем текст в начале анимации
 
-        foreach (char letter in fullText.ToCharArray())
+        foreach (char letter in fullText)
         {
             textMeshPro.text += letter;
             yield return new WaitForSeconds(typingSpeed);

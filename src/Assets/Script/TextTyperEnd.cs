@@ -25,7 +25,7 @@ public class TextTyperEnd : MonoBehaviour
     {
         textMeshPro.text = ""; // Очищаем текст в начале анимации
 
-        foreach (char letter in fullText.ToCharArray())
+        foreach (char letter in fullText)
         {
             textMeshPro.text += letter;
             yield return new WaitForSeconds(typingSpeed);
@@ -35,7 +35,7 @@ public class TextTyperEnd : MonoBehaviour
         sounMute.mute =true;
         if (CanTwoText)
         {
-            foreach (char letter in fullText2.ToCharArray())
+            foreach (char letter in fullText2)
             {
                 textMeshPro.text += letter;
                 yield return new WaitForSeconds(typingSpeed2);
